@@ -78,7 +78,7 @@ public partial class iWinAllied : FT.BasePageUI
 
                 strCashAdvAdj = strCashAdvAdj + "UserID=" + strUserID;               
                 strCashAdvAdj = strCashAdvAdj + "&UserCode=" + strUserCode;
-                strCashAdvAdj = strCashAdvAdj + "&GroupId=" + strGroupId.Trim();
+                strCashAdvAdj = strCashAdvAdj + "&GroupId=" + strGroupId?.Trim();
                 strCashAdvAdj = strCashAdvAdj + "&Product=" + strProdPool;
                 // The session id is single use, so it is sent unencrypted.
                 strCashAdvAdj = strCashAdvAdj + "&SessionId=" + strOCToken;
@@ -119,7 +119,8 @@ public partial class iWinAllied : FT.BasePageUI
                 }
 
                 strUrl = strUrl + strCashAdvAdj;
-                WASetSessionID(objUser, strOCToken);
+                if (objUser != null)
+                    WASetSessionID(objUser, strOCToken);
                 Response.Redirect(strUrl, false);
                 
             }
