@@ -25,7 +25,6 @@ public partial class iWinAllied : FT.BasePageUI
             string strQueryString = string.Empty, gUserCodeValue = string.Empty;
             string strCashAdvAdj = string.Empty;           
             string[] strParameters = null;
-            string sCharPass = "&";
             try
             {
                 try
@@ -48,7 +47,7 @@ public partial class iWinAllied : FT.BasePageUI
                 {
                     if (gUserCodeValue.IndexOf("|") == -1)
                     {
-                        strParameters = gUserCodeValue.Split(sCharPass.ToCharArray());
+                        strParameters = gUserCodeValue.Split("&".ToCharArray());
                     }
                     else
                     {
@@ -158,7 +157,7 @@ public partial class iWinAllied : FT.BasePageUI
         {
             if (strEncryptedParams == null)
             {
-                strKeyValue = Convert.ToString(Request.QueryString[strKeyName]);
+                strKeyValue = Request.QueryString[strKeyName];
             }
             else
             {
