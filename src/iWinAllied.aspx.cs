@@ -22,36 +22,36 @@ public partial class iWinAllied : FT.BasePageUI
             string strManagerId = string.Empty, strUserCode = string.Empty, strGroupCode = string.Empty;
             string strProdPool = "iWin";
             FT.TradingBL.User objUser = null;            
-            string strQueryString = string.Empty, gUserCodeValue = string.Empty;
+            string strQueryString = string.Empty, strDecryptedQueryString = string.Empty;
             string strCashAdvAdj = string.Empty;           
             string[] strParameters = null;
             try
             {
                 try
                 {
-                    gUserCodeValue = AES.Decrypt(Convert.ToString(Request.QueryString));
+                    strDecryptedQueryString = AES.Decrypt(Convert.ToString(Request.QueryString));
                 }
                 catch
                 {
                     try
                     {
-                        gUserCodeValue = AES.Decrypt16(Convert.ToString(Request.QueryString));
+                        strDecryptedQueryString = AES.Decrypt16(Convert.ToString(Request.QueryString));
                     }
                     catch
                     { 
-                        gUserCodeValue = string.Empty;
+                        strDecryptedQueryString = string.Empty;
                     }
                 }
 
-                if (gUserCodeValue != string.Empty)
+                if (strDecryptedQueryString != string.Empty)
                 {
-                    if (gUserCodeValue.IndexOf("|") == -1)
+                    if (strDecryptedQueryString.IndexOf("|") == -1)
                     {
-                        strParameters = gUserCodeValue.Split("&".ToCharArray());
+                        strParameters = strDecryptedQueryString.Split("&".ToCharArray());
                     }
                     else
                     {
-                        strParameters = gUserCodeValue.Split("|".ToCharArray());
+                        strParameters = strDecryptedQueryString.Split("|".ToCharArray());
                     }
                 }
 
@@ -112,7 +112,7 @@ public partial class iWinAllied : FT.BasePageUI
                 }
                 Session["Product"] = strProdPool;
                              
-                if (gUserCodeValue.Length > 0)
+                if (strDecryptedQueryString.Length > 0)
                 {
                     strCashAdvAdj = AES.Encrypt(strCashAdvAdj);
                 }
@@ -150,18 +150,18 @@ public partial class iWinAllied : FT.BasePageUI
     #endregion
 
     #region Get queary string
-    public string GetQueryStringValues(string[] strEncryptedParams, string strKeyName)
+    public string GetQueryStringValues(string[] strParameters, string strKeyName)
     {
         string strKeyValue = string.Empty;
         try
         {
-            if (strEncryptedParams == null)
+            if (strParameters == null)
             {
                 strKeyValue = Request.QueryString[strKeyName];
             }
             else
             {
-                strKeyValue = CommonMethods.FindValue(strEncryptedParams, strKeyName);
+                strKeyValue = CommonMethods.FindValue(strParameters, strKeyName);
             }
         }
         catch (Exception ErrObj)
